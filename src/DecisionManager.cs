@@ -59,7 +59,7 @@ public class DecisionManager : MonoBehaviour {
         for (int i = 0; i < strPieces.Length; ++i)
         {
             result += strPieces[i] + " ";
-            if (result.Length >= 100)
+            if (result.Length - result.LastIndexOf('\n') - 1 >= 100)
             {
                 result = strResult.TrimEnd() + System.Environment.NewLine + strPieces[i] + " ";
             }

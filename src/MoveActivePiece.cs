@@ -8,6 +8,7 @@ public class MoveActivePiece : MovePiece {
 
 	// Update is called once per frame
 	protected void LateUpdate () {
+        base.LateUpdate();
         if (Application.platform == RuntimePlatform.Android)
         {
         }

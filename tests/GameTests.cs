@@ -49,6 +49,33 @@ public class GameTests
     }
 
     [Fact]
+    public void TheStoryWrapsAtAbout100CharactersAndStopsPast1000()
+    {
+        string[] strCogs = new string[14];
+        for (int i = 0; i < strCogs.Length; ++i)
+        {
+            strCogs[i] = (i % 2 == 0 ? "SMALL:Cog " : "BIG:Cog ") + i + " walks along the quiet river path under the old stone bridge and listens to the water";
+        }
+
+        Level level = Play(strCogs);
+        for (int i = 1; i < strCogs.Length; ++i)
+        {
+            string strBefore = Story();
+            level.Run("touch " + i + " " + (i - 1) + " 0");
+            level.Run("wait 0.02");
+            Assert.True(strBefore.Length < 1000 || strBefore == Story());
+        }
+
+        string[] strLines = Story().Split(System.Environment.NewLine);
+        Assert.True(strLines.Length > 5);
+        for (int i = 0; i < strLines.Length - 1; ++i)
+        {
+            Assert.Contains(" ", strLines[i]);
+            Assert.InRange(strLines[i].Length, 90, 100);
+        }
+    }
+
+    [Fact]
     public void BigThenBigOrSmallSmallBigOrNoLinkFor5SecondsLoses()
     {
         Play(new[] { "BIG:a", "BIG:b", "SMALL:c" }, "touch 1 0 0", "wait 0.02");
@@ -99,6 +126,9 @@ public class GameTests
         Assert.False(GameManager.GameOver);
         Assert.Equal(3, GameManager.CogCount);
         Assert.Equal(string.Empty, Story().Trim());
+
+        Play(Alternating, "wait 5.1", "wait 2", "click 0");
+        Assert.False(GameManager.GameOver);
     }
 
     [Fact]
