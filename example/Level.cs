@@ -11,7 +11,7 @@ using UnityEngine;
 /// </summary>
 public class Level
 {
-    static public float FrameTime = 0.02f;
+    static private float FrameTime = 0.02f;
 
     private string[] strCogs;
     private List<GameObject> lstObjects = new List<GameObject>();
