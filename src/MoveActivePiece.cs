@@ -14,8 +14,8 @@ public class MoveActivePiece : MovePiece {
         }
         else if ( Input.GetMouseButtonDown(0) )
         {
-            Vector3 vec3Temp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, 0f,Input.mousePosition.z));
-            rigidbody.MovePosition(vec3Temp * (10 * Time.deltaTime));
+            Vector3 vec3Temp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            rigidbody.MovePosition(rigidbody.position + (vec3Temp - rigidbody.position) * (10 * Time.deltaTime));
         }
 	}
 

@@ -148,6 +148,16 @@ public class GameTests
         level.Run("drag 1 100 100");
         Assert.Equal(vecActive, Cog(2).transform.position);
         Assert.Equal(vecCleared, Cog(1).transform.position);
+
+        // Each press eases the starting cog a step toward the cursor.
+        level = Play(Alternating);
+        for (int i = 0; i < 20; ++i)
+        {
+            level.Run("click 3");
+        }
+
+        Assert.Equal(3f, Cog(0).transform.position.x, 0.1f);
+        Assert.Equal(0f, Cog(0).transform.position.z, 0.1f);
     }
 
     [Fact]
