@@ -25,12 +25,12 @@ public class CompileResults : MonoBehaviour {
         }
 
         // An empty story leaves the previous text on screen instead of blanking it.
-        string iResult = DecisionManager.Show();
+        string strResult = DecisionManager.Show();
         if (
-            iResult.Length > 0 &&
+            strResult.Length > 0 &&
             this.GetComponent<TextMesh>() != null)
         {
-            this.GetComponent<TextMesh>().text = iResult;
+            this.GetComponent<TextMesh>().text = strResult;
         }
 	}
 }

@@ -14,8 +14,8 @@ public class MoveActivePiece : MovePiece {
         }
         else if ( Input.GetMouseButtonDown(0) )
         {
-            Vector3 vec3Temp = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
-            rigidbody.MovePosition(rigidbody.position + (vec3Temp - rigidbody.position) * (10 * Time.deltaTime));
+            Vector3 vec3Target = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            rigidbody.MovePosition(rigidbody.position + (vec3Target - rigidbody.position) * (10 * Time.deltaTime));
         }
 	}
 
@@ -27,8 +27,8 @@ public class MoveActivePiece : MovePiece {
     {
         if (this.gameObject.GetComponent<MoveActivePiece>() != null)
         {
-            Vector3 classMouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            offset = classMouse - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            Vector3 vec3Mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            offset = vec3Mouse - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
         }
         else
         {

@@ -137,12 +137,12 @@ public class MovePiece : MonoBehaviour {
 
     protected void ZoomOrthoCamera(Vector3 zoomTowards, float amount)
     {
-        Vector3 vTemp = Camera.main.transform.position;
+        Vector3 vCameraPosition = Camera.main.transform.position;
         // Lerp with t = deltaTime eases the camera a small step toward the target every frame; the
         // height is held at 1.
-        Camera.main.transform.position = new Vector3(Mathf.Lerp(vTemp.x, NextCameraPosition.x, Time.deltaTime),
+        Camera.main.transform.position = new Vector3(Mathf.Lerp(vCameraPosition.x, NextCameraPosition.x, Time.deltaTime),
                                                      1,
-                                                     Mathf.Lerp(vTemp.z, NextCameraPosition.z, Time.deltaTime));
+                                                     Mathf.Lerp(vCameraPosition.z, NextCameraPosition.z, Time.deltaTime));
         Camera.main.orthographicSize -= amount;
         // The zoom always stays between 1 and 3.
         Camera.main.orthographicSize = Mathf.Clamp(Camera.main.orthographicSize, 1f, 3f);
@@ -159,8 +159,8 @@ public class MovePiece : MonoBehaviour {
         if (renderer.material.name.IndexOf("Clear") == -1 &&
             renderer.material.name.IndexOf("Active") == -1)
         {
-            Vector3 classMouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            offset = classMouse - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            Vector3 vec3Mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            offset = vec3Mouse - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
         }
     }
 

@@ -1,12 +1,12 @@
 using UnityEngine;
 
 /// <summary>
-/// Full-screen fade. While IsActive, the alpha falls by elapsed time from fA, then clamps at 0 and
-/// clears the flag.
+/// Full-screen fade. While IsActive, the alpha falls by elapsed time from fStartAlpha, then clamps
+/// at 0 and clears the flag.
 /// </summary>
 public class TransitionScreen : MonoBehaviour {
-    float fO = 0;
-    float fA = 1f;
+    float fElapsed = 0;
+    float fStartAlpha = 1f;
 
     static public bool IsActive = true;
 
@@ -22,25 +22,25 @@ public class TransitionScreen : MonoBehaviour {
 	void Update () {
         if (renderer.material.color.a > 0 && IsActive)
         {
-            fO += Time.deltaTime;
-            renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, fA - fO);
+            fElapsed += Time.deltaTime;
+            renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, fStartAlpha - fElapsed);
             if (renderer.material.color.a < 0)
             {
                 renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, 0);
-                fA = 1;
-                fO = 0;
+                fStartAlpha = 1;
+                fElapsed = 0;
                 IsActive = false;
             }
         }
         else if (renderer.material.color.a < 1 && IsActive)
         {
-            fO += Time.deltaTime;
-            renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, fO);
+            fElapsed += Time.deltaTime;
+            renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, fElapsed);
             if (renderer.material.color.a > 1)
             {
                 renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, 0);
-                fA = 1;
-                fO = 0;
+                fStartAlpha = 1;
+                fElapsed = 0;
             }
         }
         
