@@ -38,11 +38,10 @@ public class DecisionManager : MonoBehaviour {
 
         // Appending stops once the text reaches 1000 characters; the check runs before the append,
         // so one description may go past the limit.
-        var strNewDesc = _strDesc;
         // Removes the enclosing quotes from the last call before appending, so only one pair wraps
         // the whole text.
         strDescData = strDescData.Replace("\"", string.Empty);
-        strDescData = strDescData + " " + strNewDesc;
+        strDescData = strDescData + " " + _strDesc;
         strDescData = "\"" + strDescData + "\"";
         
     }
@@ -50,10 +49,9 @@ public class DecisionManager : MonoBehaviour {
     static public string Show()
     {
         string strResult = string.Empty;
-        string tempDescData = strDescData;
         // Greedy word wrap at about 100 characters. For example, if the word that crosses 100 is
         // "cog", the line before it ends and "cog " starts the next line.
-        string[] strPieces = tempDescData.Split(' ');
+        string[] strPieces = strDescData.Split(' ');
 
         string result = string.Empty;
         for (int i = 0; i < strPieces.Length; ++i)

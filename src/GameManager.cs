@@ -82,7 +82,7 @@ public class GameManager : MonoBehaviour {
         else if (fTime >= fMaxTime)
         {
             // This branch only runs when CogCount > 1, so running out of time always loses.
-            bIsLost = CogCount <= 1 ? false : true;
+            bIsLost = CogCount > 1;
         }
         else
         {

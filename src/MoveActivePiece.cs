@@ -14,7 +14,7 @@ public class MoveActivePiece : MovePiece {
         }
         else if ( Input.GetMouseButtonDown(0) )
         {
-            Vector3 vec3Target = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            Vector3 vec3Target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             rigidbody.MovePosition(rigidbody.position + (vec3Target - rigidbody.position) * (10 * Time.deltaTime));
         }
 	}
@@ -28,7 +28,7 @@ public class MoveActivePiece : MovePiece {
         if (this.gameObject.GetComponent<MoveActivePiece>() != null)
         {
             Vector3 vec3Mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            offset = vec3Mouse - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            offset = vec3Mouse - Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
         else
         {

@@ -160,7 +160,7 @@ public class MovePiece : MonoBehaviour {
             renderer.material.name.IndexOf("Active") == -1)
         {
             Vector3 vec3Mouse = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            offset = vec3Mouse - Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z));
+            offset = vec3Mouse - Camera.main.ScreenToWorldPoint(Input.mousePosition);
         }
     }
 
@@ -177,8 +177,7 @@ public class MovePiece : MonoBehaviour {
         {
             if (renderer.material.name.IndexOf("Active") > -1)
             {
-                Vector3 mouseDrag = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
-                Vector3 targetPosition = Camera.main.ScreenToWorldPoint(mouseDrag) + offset;
+                Vector3 targetPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
                 transform.position = new Vector3(targetPosition.x, 0.0f, targetPosition.z);
 
                 Vector3 viewportPoint = Camera.main.WorldToViewportPoint(transform.position);
@@ -196,8 +195,7 @@ public class MovePiece : MonoBehaviour {
         else if (renderer.material.name.IndexOf("Clear") == -1 && 
                  renderer.material.name.IndexOf("Active") == -1)
         {
-            Vector3 mouseDrag = new Vector3(Input.mousePosition.x, Input.mousePosition.y, Input.mousePosition.z);
-            Vector3 targetPosition = Camera.main.ScreenToWorldPoint(mouseDrag) + offset;
+            Vector3 targetPosition = Camera.main.ScreenToWorldPoint(Input.mousePosition) + offset;
             transform.position = new Vector3(targetPosition.x, 0.0f, targetPosition.z);
         }
     }
@@ -233,7 +231,7 @@ public class MovePiece : MonoBehaviour {
            return _bForceStall;
        }
 
-       return Timer < MaxTimer ? true : false;
+       return Timer < MaxTimer;
    }
 
     // -*-ADJUSTMENTS--------------
