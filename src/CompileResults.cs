@@ -12,9 +12,8 @@ public class CompileResults : MonoBehaviour {
 
     void Update()
     {
-        // Screen.height / 3f * 3f equals Screen.height, so the anchor is a quarter across at the
-        // top edge, one unit in front of the camera.
-        transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 4f, Screen.height / 3f * 3f, 1f));
+        // The anchor is a quarter across at the top edge, one unit in front of the camera.
+        transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Screen.width / 4f, Screen.height, 1f));
     }
 	
 	// Update is called once per frame
